@@ -15,8 +15,7 @@ public class Ayudante_controller : MonoBehaviour
 
 	void FixedUpdate()
 	{
-		// Exact float equality, so this fires only if the timer lands on precisely zero.
-		if (Hud_controller.time == 0f)
+		if (Hud_controller.time <= 0f)
 		{
 			game.dinero +=2500f;
 			SceneManager.LoadScene("Shop", LoadSceneMode.Additive);

@@ -126,12 +126,13 @@ public class ControladorTutorial : MonoBehaviour
     void TutorialSeis()
     {
         tutorialCinco.SetActive(false);
-        dinero.SetActive(true);
+        tiempo.SetActive(true);
         tutorialSeis.SetActive(true);
     }
     
     void TutorialSiete()
     {
-       
+        tutorialSeis.SetActive(false);
+        tutorialSiete.SetActive(true);
     }
 }
