@@ -123,7 +123,7 @@ namespace UnityEngine
     /// <summary>The stand-in's frame loop, for the start program; Unity has no such class.</summary>
     public static class UnityPlayer
     {
-        public const float FrameTime = 0.02f;
+        const float FrameTime = 0.02f;
         public static bool quit;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<(MonoBehaviour owner, IEnumerator routine, float until, int frame)> coroutines = new();
