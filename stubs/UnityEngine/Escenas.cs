@@ -129,10 +129,8 @@ namespace UnityEngine
 
         static void Tell((BoxCollider2D a, BoxCollider2D b) pair, string message)
         {
-            foreach (var script in pair.a.gameObject.components.OfType<MonoBehaviour>().ToList())
-                UnityPlayer.Send(script, message, pair.b);
-            foreach (var script in pair.b.gameObject.components.OfType<MonoBehaviour>().ToList())
-                UnityPlayer.Send(script, message, pair.a);
+            pair.a.gameObject.SendMessage(message, pair.b);
+            pair.b.gameObject.SendMessage(message, pair.a);
         }
     }
 }

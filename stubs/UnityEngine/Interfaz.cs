@@ -45,8 +45,7 @@ namespace UnityEngine
             changes.Clear();
             if (!enabled || !gameObject.activeInHierarchy) return;
             foreach (var e in events.Where(e => now.Contains((e.parameter, e.value))))
-                foreach (var script in gameObject.components.OfType<MonoBehaviour>().ToList())
-                    UnityPlayer.Send(script, e.message, e.argument);
+                gameObject.SendMessage(e.message, e.argument);
         }
     }
 }

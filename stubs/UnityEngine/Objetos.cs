@@ -65,6 +65,10 @@ namespace UnityEngine
             return found.gameObject;
         }
 
+        /// <summary>The message to every script of this object, as Unity's SendMessage.</summary>
+        internal void SendMessage(string message, object argument) =>
+            components.OfType<MonoBehaviour>().ToList().ForEach(script => UnityPlayer.Send(script, message, argument));
+
         internal void Destroy()
         {
             destroyed = true;
