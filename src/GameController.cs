@@ -17,7 +17,11 @@ public class GameController : MonoBehaviour
 
     void Start()
     {
-        game.prestigio = 0;
+        // A reload after a dropped catch keeps the prestige that CargarScena banked.
+        if(game.perfect)
+        {
+            game.prestigio = 0;
+        }
         // A saved ball from the last round keeps the faster ball speed.
         if(game.vivecien)
         {

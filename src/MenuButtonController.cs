@@ -51,8 +51,9 @@ public class MenuButtonController : MonoBehaviour
         resoluciones = Screen.resolutions;
 
 		// Index into Screen.resolutions as stored by AplicarResol, or 0 when nothing has been
-		// saved.
+		// saved or the saved index is past this display's list.
 		indResolActual = PlayerPrefs.GetInt(RESOLUCION_PREF, 0);
+		if (indResolActual >= resoluciones.Length) indResolActual = 0;
 
         // Only the in-game menu starts hidden and loads the saved volume. The main menu keeps its
         // panels as laid out in the scene.
@@ -132,7 +133,7 @@ public class MenuButtonController : MonoBehaviour
                 // si la flecha es la hacia la derecha
                 if (Input.GetAxisRaw("Horizontal") == 1)
                 {
-                    if (sliderVolumen.GetComponent<Slider>().value < 0.0001f)
+                    if (sliderVolumen.GetComponent<Slider>().value >= 1f)
                     {
                         return;
                     }
@@ -223,6 +224,7 @@ public class MenuButtonController : MonoBehaviour
         Time.timeScale = 1f;
         // Physics step follows timeScale. At 1 it restores the value captured in Start.
         Time.fixedDeltaTime = fixedDeltaTime * Time.timeScale;
+        estaPausado = false;
         SceneManager.LoadScene("MenuPrincipal");
     }
 
@@ -238,6 +240,7 @@ public class MenuButtonController : MonoBehaviour
         Thread.Sleep(40);
         menuOpciones.SetActive(true);
         this.index = 0;
+        setMaxIndex(2);
     }
 
     public void Tutorial()

@@ -167,7 +167,7 @@ public class JuegoTest
     {
         game.velocidadb = 15;
         Iniciar("Principal", "Space", "wait 180", "A", "wait 60");
-        Assert.Equal((0f, 10), (game.combo, game.velocidadb));
+        Assert.Equal((0f, 10, 0.01f), (game.combo, game.velocidadb, game.prestigio));
         Assert.Equal((-5f, 5f), (X("Bolita"), X("Bolita2")));
         Assert.NotNull(Objeto("/ContenedorSpace/Espacio"));
     }
@@ -256,6 +256,8 @@ public class JuegoTest
         Assert.Null(Objeto("/Canvas/Menu"));
         Ordenes("Escape", "Down", "Down", "Submit");
         Assert.Equal(("MenuPrincipal", 1f, 0.02f), (Escenas(), Time.timeScale, Time.fixedDeltaTime));
+        Ordenes("Submit", "Submit", "wait 1", "Escape");
+        Assert.Equal(0.01f, Time.timeScale);
     }
 
     [Fact]
