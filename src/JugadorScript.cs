@@ -77,11 +77,11 @@ public class JugadorScript : MonoBehaviour
                         m_Animator.SetTrigger("Derecha");
                         game.combo += 1;
                         game.dineroRonda += 50;
-                        GameObject batata =  (manoDer.GetComponent<manoController>().Bolas[0]);
-                        if(batata.GetComponent<bolaController>().lanzamientoInicial == false)
+                        GameObject bola =  (manoDer.GetComponent<manoController>().Bolas[0]);
+                        if(bola.GetComponent<bolaController>().lanzamientoInicial == false)
                         {
-                            batata.GetComponent<bolaController>().DevolverBola();
-                            batata.GetComponent<bolaController>().sePuedeLanzar = false;
+                            bola.GetComponent<bolaController>().DevolverBola();
+                            bola.GetComponent<bolaController>().sePuedeLanzar = false;
                             manoDer.GetComponent<manoController>().bolaEnMano = false;
                         }
                     }
