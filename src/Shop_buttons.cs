@@ -22,7 +22,6 @@ public class Shop_buttons : MonoBehaviour
     static bool check4;
     static bool check5;
     static bool check6;
-    int x;
 
     public GameObject Type_1;
     public GameObject Type_2;
@@ -77,9 +76,7 @@ public class Shop_buttons : MonoBehaviour
         {
             if (game.ayuda)
             {
-                // x is exactly the amount that brings stamina up to 100.
-                x = 100 - game.aguante;
-                game.aguante = game.aguante + x;
+                game.aguante = 100;
                 SceneManager.LoadScene("Ayudante", LoadSceneMode.Additive);
             }
             else
