@@ -10,14 +10,14 @@ public class Hud_controller : MonoBehaviour
     System.Collections.IEnumerator coroutine;
     public static int Score;
     public Text TextScore;
-    public static Hud_controller Monetary;
+    public static Hud_controller Instance;
 
     /// <summary>
     /// Sets the static instance in Awake so other scripts can read it from their Start.
     /// </summary>
     void Awake()
     {
-        Monetary = this;
+        Instance = this;
     }
     void Start()
     {
